@@ -10,7 +10,7 @@ public class PHP : MonoBehaviour
     private bool erro;
 
     public Componentes componentes;
-    private readonly string URL = "http://203.0.113.10/PrefereNaruto/porcentagem.php";
+    public string URL = "http://203.0.113.10/PrefereNaruto/porcentagem.php";
 
     public void DownloadSetInfo(int perguntaIndex, string escolhaAouB)
     {

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 public class PHPOpen : MonoBehaviour {
 
-	private const string enviarPerguntaURL = "http://203.0.113.10/PrefereNaruto/enviarPergunta.php?";
+	public string enviarPerguntaURL = "http://203.0.113.10/PrefereNaruto/enviarPergunta.php?";
 
     public Propaganda propaganda;
 	public EasyTween animacaoPrincial;

@@ -1,8 +1,8 @@
 /// <summary>
-/// Open is the zero value, so an unset Scene field reads as Open.
+/// Menu is the zero value, so an unset Scene field reads as Menu.
 /// </summary>
 public enum Scene
 {
-    Open,
+    Menu,
     Main
 }
