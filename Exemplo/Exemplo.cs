@@ -101,7 +101,6 @@ public static class Exemplo {
         php.botaoEnviar = Texto("enviar", formulario, "OK").gameObject.AddComponent<Button>();
         php.botaoEnviar.onClick = php.EnviarPergunta;
         php.botaoEnviar.interactable = false;
-        Botao("voltar", formulario, () => php.TrocarTela("EnviarPergunta"), "<");
         php.telaLoading = Texto("carregando", null, "...").gameObject;
         php.telaLoading.SetActive(false);
     }

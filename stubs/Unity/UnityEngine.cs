@@ -25,9 +25,7 @@ public class MonoBehaviour {
         if (rotina.MoveNext()) Application.rotinas.Add(rotina);
     }
 
-    public void StartCoroutine(string metodo) {
-        StartCoroutine((IEnumerator)GetType().GetMethod(metodo, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null));
-    }
+    public void StartCoroutine(string metodo) => Chamar(metodo);
 
     public static void print(object mensagem) => Console.WriteLine(mensagem);
 
