@@ -35,9 +35,9 @@ public class GameManager : MonoBehaviour {
 
     public void NovaPergunta() {
         gamePhase = GamePhase.Pergunta;
-        PerguntaIdioma _p = componentes.database.database[perguntaAtual];
-        perguntaID = _p.perguntaID;
-        componentes.hud.Pergunta(_p.perguntaIdioma[componentes.idioma.idiomaID]);
+        PerguntaIdioma pergunta = componentes.database.database[perguntaAtual];
+        perguntaID = pergunta.perguntaID;
+        componentes.hud.Pergunta(pergunta.perguntaIdioma[componentes.idioma.idiomaID]);
 		propagandaCount++;
 		// Every question shown counts, the first included, so an ad appears on the third, sixth
 		// and so on.
